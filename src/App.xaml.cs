@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace Clock
+{
+	public partial class App : Application
+	{
+	}
+}
