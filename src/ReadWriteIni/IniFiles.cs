@@ -17,19 +17,12 @@ namespace ReadWriteIni
 			string result = defaultValue;
 			if (File.Exists(FileName))
 			{
-				string current = null;
-				foreach (string line in File.ReadAllLines(FileName))
+				string[] lines = File.ReadAllLines(FileName);
+				int end;
+				int index = Find(lines, section, ident, out end);
+				if (index >= 0)
 				{
-					string text = line.Trim();
-					if (text.StartsWith("[") && text.EndsWith("]"))
-					{
-						current = text.Substring(1, text.Length - 2).Trim();
-					}
-					else if (current == section && text.Contains("=") && text.Substring(0, text.IndexOf('=')).Trim() == ident)
-					{
-						result = text.Substring(text.IndexOf('=') + 1).Trim();
-						break;
-					}
+					result = lines[index].Substring(lines[index].IndexOf('=') + 1).Trim();
 				}
 			}
 			return result;
@@ -42,8 +35,29 @@ namespace ReadWriteIni
 			{
 				lines.AddRange(File.ReadAllLines(FileName));
 			}
+			int end;
+			int index = Find(lines, section, ident, out end);
+			if (index >= 0)
+			{
+				lines[index] = ident + "=" + value;
+			}
+			else
+			{
+				if (end < 0)
+				{
+					lines.Add("[" + section + "]");
+					end = lines.Count - 1;
+				}
+				lines.Insert(end + 1, ident + "=" + value);
+			}
+			File.WriteAllLines(FileName, lines);
+		}
+
+		// Gives the line of the key in the section, or -1; end is the section's last non-empty line, or -1 when there is no such section.
+		private static int Find(IList<string> lines, string section, string ident, out int end)
+		{
 			string current = null;
-			int end = -1;
+			end = -1;
 			for (int i = 0; i < lines.Count; i++)
 			{
 				string text = lines[i].Trim();
@@ -53,22 +67,14 @@ namespace ReadWriteIni
 				}
 				else if (current == section && text.Contains("=") && text.Substring(0, text.IndexOf('=')).Trim() == ident)
 				{
-					lines[i] = ident + "=" + value;
-					File.WriteAllLines(FileName, lines);
-					return;
+					return i;
 				}
 				if (current == section && text.Length > 0)
 				{
 					end = i;
 				}
 			}
-			if (end < 0)
-			{
-				lines.Add("[" + section + "]");
-				end = lines.Count - 1;
-			}
-			lines.Insert(end + 1, ident + "=" + value);
-			File.WriteAllLines(FileName, lines);
+			return -1;
 		}
 	}
 }
