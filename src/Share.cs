@@ -37,7 +37,7 @@ namespace Clock
 			RegistryKey registryKey = Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run", true);
 			if (registryKey == null)
 			{
-				registryKey = Registry.LocalMachine.CreateSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run");
+				registryKey = Registry.CurrentUser.CreateSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run");
 			}
 			bool result;
 			if (started)
@@ -49,6 +49,7 @@ namespace Clock
 				}
 				catch
 				{
+					registryKey.Close();
 					result = false;
 					return result;
 				}
@@ -62,6 +63,7 @@ namespace Clock
 				}
 				catch
 				{
+					registryKey.Close();
 					result = false;
 					return result;
 				}
@@ -123,7 +125,7 @@ namespace Clock
 		public static bool IsAutoStartup(string name)
 		{
 			bool result = false;
-			RegistryKey registryKey = Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run", true);
+			RegistryKey registryKey = Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run", false);
 			try
 			{
 				string text = (string)registryKey.GetValue(name);
@@ -131,6 +133,13 @@ namespace Clock
 			}
 			catch (Exception)
 			{
+			}
+			finally
+			{
+				if (registryKey != null)
+				{
+					registryKey.Close();
+				}
 			}
 			return result;
 		}
@@ -142,17 +151,19 @@ namespace Clock
 			{
 				WebRequest webRequest = WebRequest.Create(PageUrl);
 				webRequest.Timeout = 10000;
-				WebResponse response = webRequest.GetResponse();
-				Stream responseStream = response.GetResponseStream();
-				Encoding encoding = Encoding.GetEncoding("GB2312");
-				if (responseStream != null)
+				using (WebResponse response = webRequest.GetResponse())
 				{
-					using (StreamReader streamReader = new StreamReader(responseStream, encoding))
+					Stream responseStream = response.GetResponseStream();
+					Encoding encoding = Encoding.GetEncoding("GB2312");
+					if (responseStream != null)
 					{
-						string text;
-						while ((text = streamReader.ReadLine()) != null)
+						using (StreamReader streamReader = new StreamReader(responseStream, encoding))
 						{
-							arrayList.Add(text);
+							string text;
+							while ((text = streamReader.ReadLine()) != null)
+							{
+								arrayList.Add(text);
+							}
 						}
 					}
 				}

@@ -16,7 +16,8 @@ namespace Clock.Tests
 		[Fact]
 		public void RunWhenStart_SwitchesRunAtLogin()
 		{
-			Registry.CurrentUser.CreateSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run").Close();
+			// Mono's file registry: start with no user Run key, which RunWhenStart must make.
+			Registry.CurrentUser.DeleteSubKeyTree("Software\\Microsoft\\Windows\\CurrentVersion\\Run", false);
 
 			Assert.True(Share.RunWhenStart(true, Name, "/opt/clock/Clock.exe"));
 			Assert.True(Share.IsAutoStartup(Name));
