@@ -16,8 +16,7 @@ namespace Clock.Tests
 		[Fact]
 		public void RunWhenStart_SwitchesRunAtLogin()
 		{
-			// Mono's file registry: start with no user Run key, which RunWhenStart must make.
-			Registry.CurrentUser.DeleteSubKeyTree("Software\\Microsoft\\Windows\\CurrentVersion\\Run", false);
+			Registry.CurrentUser.CreateSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run").Close();
 
 			Assert.True(Share.RunWhenStart(true, Name, "/opt/clock/Clock.exe"));
 			Assert.True(Share.IsAutoStartup(Name));
