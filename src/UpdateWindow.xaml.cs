@@ -34,28 +34,28 @@ namespace Clock
 			UpdateUrl = updateUrl;
 		}
 
-		private void jianbian()
+		private void FadeIn()
 		{
 			Storyboard storyboard = new Storyboard();
 			Resources.Add(Guid.NewGuid().ToString(), storyboard);
 			DoubleAnimation element = new DoubleAnimation();
 			Storyboard.SetTarget(element, this);
-			Storyboard.SetTargetProperty(element, new PropertyPath("Opacity", new object[0]));
-			element.From = new double?(0.0);
-			element.To = new double?(1.0);
+			Storyboard.SetTargetProperty(element, new PropertyPath("Opacity"));
+			element.From = 0.0;
+			element.To = 1.0;
 			storyboard.Duration = new Duration(TimeSpan.FromSeconds(1.0));
 			storyboard.Children.Add(element);
 			storyboard.Begin();
 		}
 
-		private void SetWindow_OnLoaded(object sender, RoutedEventArgs e)
+		private void UpdateWindow_OnLoaded(object sender, RoutedEventArgs e)
 		{
-			jianbian();
+			FadeIn();
 			TxtBVersion.Text = string.Format("概念时钟有新版：{0}", NewVersion);
 			RichTxtDescription.AppendText(Description);
 		}
 
-		private void SetWindow_OnMouseDown(object sender, MouseButtonEventArgs e)
+		private void UpdateWindow_OnMouseDown(object sender, MouseButtonEventArgs e)
 		{
 			if (e.LeftButton == MouseButtonState.Pressed)
 			{
