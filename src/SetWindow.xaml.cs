@@ -16,14 +16,14 @@ namespace Clock
 			base.Close();
 		}
 
-		private void Ini()
+		private void Init()
 		{
-			ChkAutoRun.IsChecked = new bool?(Share.IsAutoStartup("BrilaRixClock"));
+			ChkAutoRun.IsChecked = Share.IsAutoStartup("BrilaRixClock");
 		}
 
 		private void SetWindow_OnLoaded(object sender, RoutedEventArgs e)
 		{
-			Ini();
+			Init();
 		}
 
 		private void SetWindow_OnMouseDown(object sender, MouseButtonEventArgs e)
@@ -36,9 +36,7 @@ namespace Clock
 
 		private void ChkAutoRun_OnClick(object sender, RoutedEventArgs e)
 		{
-			bool? isChecked = ChkAutoRun.IsChecked;
-			bool? flag = isChecked;
-			if (flag.GetValueOrDefault() && flag != null)
+			if (ChkAutoRun.IsChecked == true)
 			{
 				Share.RunWhenStart(true, "BrilaRixClock", Assembly.GetExecutingAssembly().Location);
 			}
