@@ -39,7 +39,6 @@ namespace Clock
 			{
 				registryKey = Registry.CurrentUser.CreateSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run");
 			}
-			bool result;
 			if (started)
 			{
 				try
@@ -50,8 +49,7 @@ namespace Clock
 				catch
 				{
 					registryKey.Close();
-					result = false;
-					return result;
+					return false;
 				}
 			}
 			else
@@ -64,22 +62,17 @@ namespace Clock
 				catch
 				{
 					registryKey.Close();
-					result = false;
-					return result;
+					return false;
 				}
 			}
-			result = true;
-			return result;
+			return true;
 		}
 
 		public static bool IsGoToDesktop()
 		{
-			Process[] processesByName;
 			while(true)
 			{
-				processesByName = Process.GetProcessesByName("explorer");
-				bool flag = processesByName.Length > 0;
-				if (flag)
+				if (Process.GetProcessesByName("explorer").Length > 0)
 				{
 					break;
 				}
@@ -88,22 +81,18 @@ namespace Clock
 			int num = 0;
 			while (true)
 			{
-				bool flag2 = intPtr != IntPtr.Zero;
-				if (flag2)
+				if (intPtr != IntPtr.Zero)
 				{
 					Share.BringWindowToTop(intPtr);
 					Share.SetForegroundWindow(intPtr);
-					IntPtr foregroundWindow = Share.GetForegroundWindow();
-					bool flag3 = foregroundWindow == intPtr;
-					if (flag3)
+					if (Share.GetForegroundWindow() == intPtr)
 					{
 						break;
 					}
 					intPtr = IntPtr.Zero;
 				}
 				num++;
-				bool flag4 = num == 50;
-				if (flag4)
+				if (num == 50)
 				{
 					break;
 				}
