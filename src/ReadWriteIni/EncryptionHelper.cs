@@ -39,9 +39,8 @@ namespace ReadWriteIni
 			}
 			else
 			{
-				byte[] buffer = new byte[sString.Length];
 				DESCryptoServiceProvider dESCryptoServiceProvider = new DESCryptoServiceProvider();
-				buffer = Convert.FromBase64String(sString);
+				byte[] buffer = Convert.FromBase64String(sString);
 				MemoryStream memoryStream = new MemoryStream();
 				CryptoStream cryptoStream = new CryptoStream(memoryStream, dESCryptoServiceProvider.CreateDecryptor(EncryptionHelper.ArrKey, EncryptionHelper.ArrIv), CryptoStreamMode.Write);
 				cryptoStream.Write(buffer, 0, buffer.Length);
